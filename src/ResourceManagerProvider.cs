@@ -95,12 +95,9 @@ namespace Internationalization.Resources {
 		/// <param name="resourceManager">The resultant new instance that was derived from the <see cref="ResourceManagerType"/>.
 		///     It is a sub-class of <see cref="ComponentResourceManager"/>, which is a subclass of <see cref="ResourceManager"/>.</param>
 		public static void GetResourceManager(string baseName, Assembly assembly, out ComponentResourceManager resourceManager) {
-            // The chosen type must have a public (string, Assembly) constructor. Otherwise
-            // CreateInstance throws MissingMethodException, and unlike the
-            // ResourceManager-returning overload, this one has no fallback. The
+            // This has the same fallback as the ResourceManager-returning overload. The
             // ComponentResourceManager cast rule above also applies here.
-            resourceManager = (ComponentResourceManager)Activator.CreateInstance(_resourceManagerType,
-                new object[] { baseName, assembly });
+            resourceManager = (ComponentResourceManager)GetResourceManager(baseName, assembly);
 		}
 
 		/// <summary>
@@ -165,11 +162,8 @@ namespace Internationalization.Resources {
 		/// <param name="resourceManager">The resultant new instance that was derived from the <see cref="ResourceManagerType"/>.
 		///     It is a sub-class of <see cref="ResourceManager"/>.</param>
 		public static void GetResourceManager(string baseName, Assembly assembly, out ResourceManager resourceManager) {
-            // There is no MissingMethodException fallback here, unlike the matching overload that
-            // returns its result directly. A type without a (string, Assembly) constructor fails
-            // on this path even though that overload would succeed.
-            resourceManager = (ResourceManager)Activator.CreateInstance(_resourceManagerType,
-                new object[] { baseName, assembly });
+            // This has the same fallback as the matching overload that returns its result directly.
+            resourceManager = GetResourceManager(baseName, assembly);
 		}
 
 		/// <summary>

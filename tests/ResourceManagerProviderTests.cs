@@ -48,6 +48,9 @@ namespace Internationalization.Resources.Tests {
             var returned = ResourceManagerProvider.GetResourceManager(BaseName, Library);
             Assert.IsType<ComponentResourceManager>(returned);
             Assert.Equal(Expected, returned.GetString(Name));
+
+            ResourceManagerProvider.GetResourceManager(BaseName, Library, out ComponentResourceManager handedOut);
+            Assert.Equal(Expected, handedOut.GetString(Name));
         }
 
         [Fact]
