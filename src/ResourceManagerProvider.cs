@@ -76,12 +76,13 @@ namespace Internationalization.Resources {
 		/// </quote>
 		/// </remarks>
 		public static void GetResourceManager(Type type, out ComponentResourceManager resourceManager) {
-            // The cast to ComponentResourceManager succeeds only when ResourceManagerType is
-            // ComponentResourceManager or a type derived from it. The setter also accepts plain
-            // ResourceManager, which is the default, so with the default this overload throws
-            // InvalidCastException after the instance has already been built.
-            resourceManager = (ComponentResourceManager)Activator.CreateInstance(_resourceManagerType,
-                new object[] { type });
+            // While ResourceManagerType is plain ResourceManager (the default), ComponentResourceManager
+            // itself is built. Any other chosen type must be ComponentResourceManager or derive from
+            // it, or the cast throws InvalidCastException after the instance has been built.
+            resourceManager = _resourceManagerType == typeof(ResourceManager)
+                ? new ComponentResourceManager(type)
+                : (ComponentResourceManager)Activator.CreateInstance(_resourceManagerType,
+                    new object[] { type });
 		}
 
 		/// <summary>
@@ -95,9 +96,12 @@ namespace Internationalization.Resources {
 		/// <param name="resourceManager">The resultant new instance that was derived from the <see cref="ResourceManagerType"/>.
 		///     It is a sub-class of <see cref="ComponentResourceManager"/>, which is a subclass of <see cref="ResourceManager"/>.</param>
 		public static void GetResourceManager(string baseName, Assembly assembly, out ComponentResourceManager resourceManager) {
-            // This has the same fallback as the ResourceManager-returning overload. The
-            // ComponentResourceManager cast rule above also applies here.
-            resourceManager = (ComponentResourceManager)GetResourceManager(baseName, assembly);
+            // This has the same fallback as the ResourceManager-returning overload, and the same
+            // default as the overload above. ComponentResourceManager has no (string, Assembly)
+            // constructor, so the default takes the fallback's (Type) path.
+            resourceManager = _resourceManagerType == typeof(ResourceManager)
+                ? new ComponentResourceManager(assembly.GetType(baseName))
+                : (ComponentResourceManager)GetResourceManager(baseName, assembly);
 		}
 
 		/// <summary>
@@ -113,7 +117,8 @@ namespace Internationalization.Resources {
 		public static void GetResourceManager(string baseName, Assembly assembly, Type usingResourceSet, out ComponentResourceManager resourceManager) {
             // This needs a public (string, Assembly, Type) constructor on the chosen type, and the
             // result must cast to ComponentResourceManager. Any exception thrown inside the
-            // constructor reaches the caller wrapped in a TargetInvocationException.
+            // constructor reaches the caller wrapped in a TargetInvocationException. ComponentResourceManager
+            // itself has no such constructor, so with the default this throws InvalidCastException.
             resourceManager = (ComponentResourceManager)Activator.CreateInstance(
                 _resourceManagerType,
                 new object[] { baseName, assembly, usingResourceSet });

@@ -61,6 +61,11 @@ namespace Internationalization.Resources.Tests {
 
         [Fact]
         public void OutOverloadHandsOutTheChosenType() {
+            ResourceManagerProvider.GetResourceManager(ResourcesType, out ComponentResourceManager fromDefault);
+            Assert.Equal(Expected, fromDefault.GetString(Name));
+            ResourceManagerProvider.GetResourceManager(BaseName, Library, out ComponentResourceManager byNameFromDefault);
+            Assert.Equal(Expected, byNameFromDefault.GetString(Name));
+
             ResourceManagerProvider.ResourceManagerType = typeof(ComponentResourceManager);
             ResourceManagerProvider.GetResourceManager(ResourcesType, out ComponentResourceManager manager);
             Assert.Equal(Expected, manager.GetString(Name));
