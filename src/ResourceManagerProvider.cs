@@ -76,9 +76,10 @@ namespace Internationalization.Resources {
 		/// </quote>
 		/// </remarks>
 		public static void GetResourceManager(Type type, out ComponentResourceManager resourceManager) {
-            // While ResourceManagerType is plain ResourceManager (the default), ComponentResourceManager
-            // itself is built. Any other chosen type must be ComponentResourceManager or derive from
-            // it, or the cast throws InvalidCastException after the instance has been built.
+            // While ResourceManagerType is plain ResourceManager (the default),
+            // ComponentResourceManager itself is built. Any other chosen type must be
+            // ComponentResourceManager or derive from it, or the cast throws InvalidCastException
+            // after the instance has been built.
             resourceManager = _resourceManagerType == typeof(ResourceManager)
                 ? new ComponentResourceManager(type)
                 : (ComponentResourceManager)Activator.CreateInstance(_resourceManagerType,
@@ -117,8 +118,9 @@ namespace Internationalization.Resources {
 		public static void GetResourceManager(string baseName, Assembly assembly, Type usingResourceSet, out ComponentResourceManager resourceManager) {
             // This needs a public (string, Assembly, Type) constructor on the chosen type, and the
             // result must cast to ComponentResourceManager. Any exception thrown inside the
-            // constructor reaches the caller wrapped in a TargetInvocationException. ComponentResourceManager
-            // itself has no such constructor, so with the default this throws InvalidCastException.
+            // constructor reaches the caller wrapped in a TargetInvocationException.
+            // ComponentResourceManager itself has no such constructor, so with the default this
+            // throws InvalidCastException.
             resourceManager = (ComponentResourceManager)Activator.CreateInstance(
                 _resourceManagerType,
                 new object[] { baseName, assembly, usingResourceSet });
